@@ -25,7 +25,7 @@ namespace Prototype
 
             // Patches every attributed static method in this class; the two Awake and two OnEnter
             // overloads are told apart by their Harmony targets.
-            Harmony.CreateAndPatchAll(GetType());
+            new Harmony(identifier).CreateClassProcessor(GetType()).Patch();
 
             // Any stage other than moon2 clears the buff, so players only get it on that stage.
             SceneCatalog.onMostRecentSceneDefChanged += stage =>
