@@ -87,6 +87,7 @@ namespace EntityStates.Missions.Moon
     public class MoonBatteryActive : EntityState
     {
         public RoR2.ChargeIndicatorController chargeIndicatorController;
+
         // Sets up the pillar's charge indicator
         public override void OnEnter() => chargeIndicatorController = new();
     }
