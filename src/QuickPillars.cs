@@ -77,16 +77,16 @@ namespace Prototype
                 obj.GetComponent<CombatDirector>().monsterCredit = 0;
 
             // For all pillars ...
-            foreach (HoldoutZoneController obj in __instance.batteryHoldoutZones)
+            foreach (HoldoutZoneController zone in __instance.batteryHoldoutZones)
             {
 
                 // Tie the discharge rate to the charge duration
-                if (obj.dischargeRate > 0f)
-                    obj.dischargeRate = 1f / obj.baseChargeDuration;
+                if (zone.dischargeRate > 0f)
+                    zone.dischargeRate = 1f / zone.baseChargeDuration;
 
                 // Halve long charge durations, aim for just charging during gameplay, not as you walk to them
-                if (obj.baseChargeDuration > 15)
-                    obj.baseChargeDuration /= 2;
+                if (zone.baseChargeDuration > 15)
+                    zone.baseChargeDuration /= 2;
 
             }
 
@@ -144,23 +144,23 @@ namespace Prototype
             speed = null;
 
             // Get active controller
-            MoonBatteryMissionController controller1 = MoonBatteryMissionController.instance;
+            MoonBatteryMissionController mission = MoonBatteryMissionController.instance;
 
             // No controller? Exit
-            if (!controller1) return;
+            if (!mission) return;
 
             // Otherwise, disable the battery mission logic to be safe
-            controller1.enabled = false;
+            mission.enabled = false;
 
             // And mark pillars as fully charged, when counting we normally forced players to dive them all until all were charged
-            foreach(HoldoutZoneController controller2 in controller1.batteryHoldoutZones)
+            foreach(HoldoutZoneController zone in mission.batteryHoldoutZones)
             {
 
                 // Ignore disabled pillars
-                if (!controller2.enabled) continue;
+                if (!zone.enabled) continue;
 
                 // Enabled ones get forced to fully charged states
-                controller2.FullyChargeHoldoutZone();
+                zone.FullyChargeHoldoutZone();
 
             }
 
